@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Zennotec.Projects.PBars.Pipes.Aggregates
+{
+    internal class ReversePipe : Pipe
+    {
+        public ReversePipe(Util.IUtilities utilities)
+            : base(utilities, null)
+        {
+        }
+
+        public override object Evaluate(object input, PipeContext context)
+        {
+            // Throws if the input is null or not a sequence of reference types; the result is
+            // evaluated lazily.
+            var collection = (IEnumerable<object>)input;
+            return collection.Reverse();
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Zennotec.Projects.PBars.Util;
+
+namespace Zennotec.Projects.PBars.Pipes
+{
+    internal class TruesyPipe : Pipe
+    {
+        public TruesyPipe(IUtilities utilities)
+            : base(utilities) 
+        { 
+        }
+        /// <summary>
+        /// Listed types are falsy only when they equal the stored zero or false value; types not in
+        /// this table are always falsy.
+        /// </summary>
+        private readonly Dictionary<Type, object> FalsyValueTypeValues = new Dictionary<Type, object>()
+        {
+            { typeof(bool), false },
+            { typeof(int), 0 },
+            { typeof(double), 0.0 },
+            { typeof(float), 0.0f },
+            { typeof(long), 0L },
+            { typeof(decimal), new decimal(0) }
+        };
+        public override object Evaluate(object input, PipeContext context)
+        {
+            // Null is falsy
+            if (input == null)
+            {
+                return false;
+            }
+            // Empty strings are false
+            string castInput = input as string;
+            if (castInput != null)
+            {
+                return !string.IsNullOrEmpty(castInput);
+            }
+            // Empty collections are false
+            var castInput2 = input as IEnumerable<object>;
+            if (castInput2 != null)
+            {
+                // Count enumerates the whole sequence just to check it is non-empty.
+                return castInput2.Count() > 0;
+            }
+            object value;
+            // Lookup is by exact type, so a short, byte or uint value is false even when it is
+            // non-zero.
+            return FalsyValueTypeValues.TryGetValue(input.GetType(), out value) ? !value.Equals(input) : false;
+        }
+    }
+}

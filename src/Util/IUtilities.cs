@@ -1,0 +1,10 @@
+namespace Zennotec.Projects.PBars.Util
+{
+	/// <summary>
+	/// Gives access to shared helper services.
+	/// </summary>
+	public interface IUtilities
+	{
+		IStringHelper StringHelper { get; }
+	}
+}
