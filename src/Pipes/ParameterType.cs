@@ -6,6 +6,7 @@ namespace Zennotec.Projects.PBars.Pipes
 	public enum ParameterType
 	{
 		DataContext,
+		Expression = DataContext,
 		Literal
 	}
 }

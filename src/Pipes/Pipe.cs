@@ -9,7 +9,7 @@ namespace Zennotec.Projects.PBars.Pipes
     /// </summary>
     public abstract class Pipe : IPipe
     {
-        protected Pipe(Util.IUtilities utilities, string expression)
+        protected Pipe(Util.IUtilities utilities, string expression = null)
         {
             m_Utilities = utilities;
 
