@@ -19,7 +19,7 @@ namespace Zennotec.Projects.PBars
             // Captured when the settings are built, not at render time.
             FormatCulture = CultureInfo.CurrentCulture;
             DecimalFormatString = "0.00";
-            IntegerFormatString = "0,0";
+            IntegerFormatString = "#,0";
             BooleanTrueValue = "X";
             BooleanFalseValue = " ";
             GuidFormatString = "D";

@@ -142,7 +142,7 @@ namespace Zennotec.Projects.PBars.Data
 
             m_ItemsProcessed.Add(root);
 
-            foreach (var rootProperty in root.GetType().GetProperties().Where(p => p.CanRead))
+            foreach (var rootProperty in root.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public).Where(p => p.CanRead))
             {
                 // we don't want indexes.
                 if (rootProperty.GetGetMethod().GetParameters().Any())

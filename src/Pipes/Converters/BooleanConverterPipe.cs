@@ -13,8 +13,8 @@ namespace Zennotec.Projects.PBars.Pipes.Converters
             get
             {
                 return new[] {
-                    PipeParameter.Optional("TrueValue", "X", ParameterType.Literal, ParameterType.DataContext),
-                    PipeParameter.Optional("FalseValue", " ", ParameterType.Literal, ParameterType.DataContext)
+                    PipeParameter.Optional("TrueValue", null, ParameterType.Literal, ParameterType.DataContext),
+                    PipeParameter.Optional("FalseValue", null, ParameterType.Literal, ParameterType.DataContext)
                 };
             }
         }
@@ -32,8 +32,7 @@ namespace Zennotec.Projects.PBars.Pipes.Converters
             
             // Any non-null input that is not a bool throws InvalidCastException.
             var boolValue = (bool)input;
-            // The optional parameters default to "X" and " ", so the settings' values are reached
-            // only when a parameter resolves to null.
+            // Without a parameter the value comes from the converter settings.
             return boolValue
                 ? (string)GetParameterValue(context, "TrueValue") ?? m_CompilerOptions.ConverterSettings.BooleanTrueValue
                 : (string)GetParameterValue(context, "FalseValue") ?? m_CompilerOptions.ConverterSettings.BooleanFalseValue;

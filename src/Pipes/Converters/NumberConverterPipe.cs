@@ -13,7 +13,7 @@ namespace Zennotec.Projects.PBars.Pipes.Converters
     [ConverterPipe("ByteConverter", typeof(byte))]
     [ConverterPipe("DecimalConverter", typeof(decimal))]
     [ConverterPipe("FloatConverter", typeof(float))]
-    [ConverterPipe("SByteConvter", typeof(sbyte))]
+    [ConverterPipe("SByteConverter", typeof(sbyte))]
     [ConverterPipe("LongConverter", typeof(long))]
     [ConverterPipe("ShortConverter", typeof(short))]
     [ConverterPipe("UIntConverter", typeof(uint))]
