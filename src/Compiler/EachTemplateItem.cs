@@ -22,6 +22,8 @@ namespace Zennotec.Projects.PBars.Compiler
 			// Materialized once so the count passed to each sub context is fixed before the loop
 			// starts.
 			object[] data = (m_Expression.EvaluateList(context)).ToArray();
+			// The loop keeps its position in a frame of its own, so a sibling loop counts from 0.
+			context.EnterSubContext(context.GetValue("(this)"), 0);
 			foreach (object item in data)
 			{
 				// Each item runs inside its own sub context, which is left before MoveNext
@@ -34,6 +36,7 @@ namespace Zennotec.Projects.PBars.Compiler
 				context.LeaveSubContext();
 				context.MoveNext();
 			}
+			context.LeaveSubContext();
 
 			return result.ToString();
 		}

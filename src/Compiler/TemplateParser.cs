@@ -26,6 +26,7 @@ namespace Zennotec.Projects.PBars.Compiler
 		/// </summary>
 		private readonly Func<Token, bool>[] fullLineTokenPredicates = new Func<Token, bool>[] {
 			token => token.IsOpeningIf,
+			token => token.IsElse,
 			token => token.IsClosingIf,
 			token => token.IsOpeningEach,
 			token => token.IsClosingEach,

@@ -13,8 +13,8 @@ namespace Zennotec.Projects.PBars.Pipes
         { 
         }
         /// <summary>
-        /// Listed types are falsy only when they equal the stored zero or false value; types not in
-        /// this table are always falsy.
+        /// Listed types are falsy only when they equal the stored zero or false value; values of
+        /// types not in this table are always true.
         /// </summary>
         private readonly Dictionary<Type, object> FalsyValueTypeValues = new Dictionary<Type, object>()
         {
@@ -23,6 +23,12 @@ namespace Zennotec.Projects.PBars.Pipes
             { typeof(double), 0.0 },
             { typeof(float), 0.0f },
             { typeof(long), 0L },
+            { typeof(short), (short)0 },
+            { typeof(ushort), (ushort)0 },
+            { typeof(byte), (byte)0 },
+            { typeof(sbyte), (sbyte)0 },
+            { typeof(uint), 0U },
+            { typeof(ulong), 0UL },
             { typeof(decimal), new decimal(0) }
         };
         public override object Evaluate(object input, PipeContext context)
@@ -39,16 +45,15 @@ namespace Zennotec.Projects.PBars.Pipes
                 return !string.IsNullOrEmpty(castInput);
             }
             // Empty collections are false
-            var castInput2 = input as IEnumerable<object>;
+            var castInput2 = (input as IEnumerable)?.Cast<object>();
             if (castInput2 != null)
             {
                 // Count enumerates the whole sequence just to check it is non-empty.
                 return castInput2.Count() > 0;
             }
             object value;
-            // Lookup is by exact type, so a short, byte or uint value is false even when it is
-            // non-zero.
-            return FalsyValueTypeValues.TryGetValue(input.GetType(), out value) ? !value.Equals(input) : false;
+            // Lookup is by exact type; any other value, such as an object or a date, is true.
+            return FalsyValueTypeValues.TryGetValue(input.GetType(), out value) ? !value.Equals(input) : true;
         }
     }
 }
