@@ -18,7 +18,7 @@ namespace Zennotec.Projects.PBars.Templates
             get 
             {
                 // NOTE: The path has forward slashes '/', replace those
-                string templatePath = Path.Combine(m_RootDirectory, templateName.Replace('/', '\\'));
+                string templatePath = Path.Combine(m_RootDirectory, templateName.Replace('/', Path.DirectorySeparatorChar));
                 if (!File.Exists(templatePath))
                 {
                     throw new InvalidOperationException("Could not find file '" + templatePath + "'.");
