@@ -86,6 +86,8 @@ namespace Zennotec.Projects.PBars.Tests
             Assert.Contains("unclosed quotes", Assert.Throws<InvalidOperationException>(() => compiler.Compile("{{Name | PadLeft 5 \"*}}")).Message);
             Assert.Contains("{{/each}} without matching {{#each}} in line 2",
                 Assert.Throws<InvalidOperationException>(() => compiler.Compile("{{#if Name}}\nx{{/each}}")).Message);
+            Assert.Contains("{{#else}} without matching {{#if}}",
+                Assert.Throws<InvalidOperationException>(() => compiler.Compile("{{#each Items}}{{#else}}{{/each}}")).Message);
             Assert.Contains("did not close all", Assert.Throws<InvalidOperationException>(() => compiler.Compile("{{#if Name}}\nx")).Message);
 
             var renderer = compiler.Compile("{{Name | PadLeft}}");
