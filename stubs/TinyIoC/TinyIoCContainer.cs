@@ -56,6 +56,9 @@ namespace TinyIoC
             }
         }
 
+        // Only read, so every resolve without parameters can share it.
+        private static readonly IDictionary<string, object> NoParameters = new Dictionary<string, object>();
+
         private readonly Dictionary<(Type, string), RegisterOptions> m_Registrations = new Dictionary<(Type, string), RegisterOptions>();
 
         public RegisterOptions Register<T>(T instance) where T : class
@@ -88,7 +91,7 @@ namespace TinyIoC
 
         public T Resolve<T>() where T : class
         {
-            return (T)Resolve(typeof(T), string.Empty, new Dictionary<string, object>());
+            return (T)Resolve(typeof(T), string.Empty, NoParameters);
         }
 
         public T Resolve<T>(NamedParameterOverloads parameters) where T : class
@@ -118,7 +121,7 @@ namespace TinyIoC
                 return false;
             }
 
-            resolvedType = (T)Resolve(registration, new Dictionary<string, object>());
+            resolvedType = (T)Resolve(registration, NoParameters);
             return true;
         }
 
@@ -180,7 +183,7 @@ namespace TinyIoC
                     {
                         return value;
                     }
-                    return p.ParameterType == typeof(string) ? null : Resolve(p.ParameterType, string.Empty, new Dictionary<string, object>());
+                    return p.ParameterType == typeof(string) ? null : Resolve(p.ParameterType, string.Empty, NoParameters);
                 })
                 .ToArray();
 
