@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Globalization;
 using Xunit;
 
 namespace Zennotec.Projects.PBars.Tests
@@ -7,6 +9,7 @@ namespace Zennotec.Projects.PBars.Tests
         private static readonly object Model = new
         {
             Title = "T",
+            Customer = "Ann",
             Paid = false,
             Address = new { City = "Oslo" },
             Missing = (string)null,
@@ -43,6 +46,28 @@ namespace Zennotec.Projects.PBars.Tests
         }
 
         [Fact]
+        public void EachOverValueTypesAndNestedPaths()
+        {
+            var model = new
+            {
+                Title = "T",
+                Prices = new[] { 1.5m, 2m },
+                Counts = new List<int> { 7, 8, 9 },
+                Account = new { Items = new[] { new { Name = "cup" }, new { Name = "mug" } } },
+                Accounts = new[] { new { Items = new[] { new { Name = "a1" }, new { Name = "a2" } } }, new { Items = new[] { new { Name = "b1" } } } }
+            };
+            var options = new CompilerOptions();
+            options.ConverterSettings.FormatCulture = CultureInfo.InvariantCulture;
+
+            Assert.Equal("0:1.50T 1:2.00T |2|2.00 1.50 |789L\r\n", Template.Render(
+                "{{#each Prices}}{{#index}}:{{(this)}}{{Title}} {{/each}}|{{Prices | Count}}|{{#each Prices | Reverse}}{{(this)}} {{/each}}|"
+                + "{{#each Counts}}{{(this)}}{{#if (this) | IsLast}}L{{/if}}{{/each}}", model, options));
+            Assert.Equal("0cup;1mug;|0.0a1 0.1a2 1.0b1 \r\n", Template.Render(
+                "{{#each Account.Items}}{{#index}}{{Name}};{{/each}}|"
+                + "{{#each Accounts}}{{#each Items}}{{(parent).#index}}.{{#index}}{{Name}} {{/each}}{{/each}}", model, options));
+        }
+
+        [Fact]
         public void SiblingLoopsEachCountFromZero()
         {
             Assert.Equal("0F12L|0F12L\r\n", Template.Render(
@@ -54,6 +79,7 @@ namespace Zennotec.Projects.PBars.Tests
         public void WithRendersAgainstItsObject()
         {
             Assert.Equal("Oslo\r\nT\r\n", Template.Render("{{#with Address}}\n{{City}}\n{{Title}}\n{{/with}}", Model));
+            Assert.Equal("Ann/T\r\n", Template.Render("{{#with Customer}}{{(this)}}/{{Title}}{{/with}}", Model));
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Zennotec.Projects.PBars.Tests
         {
             Name = "Acme",
             Fill = "#",
+            Width = 9,
             Padded = "  x  ",
             Html = "<b>&",
             Query = "a b&c",
@@ -57,6 +58,7 @@ namespace Zennotec.Projects.PBars.Tests
                 Template.Render("{{Name | PadLeft 6 *}}|{{Name | PadRight 6}}|{{Name | Center 8 -}}|{{Name | Center 2}}|{{Name | PadLeft 6 [Fill]}}", Model));
             Assert.Equal("Acme|x|ACME|acme\r\n",
                 Template.Render("{{Name | PadLeft 2 x overflow}}|{{Padded | Trim}}|{{Name | ToUpper}}|{{Name | ToLower}}", Model));
+            Assert.Equal("[     Acme][--Acme---]\r\n", Template.Render("[{{Name | PadLeft [Width]}}][{{Name | Center [Width] -}}]", Model));
         }
 
         [Fact]

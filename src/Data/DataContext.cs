@@ -75,19 +75,19 @@ namespace Zennotec.Projects.PBars.Data
             object value = MoveCore(m_CurrentContext.Peek().Context, path, true);
             string property = path.Split(PathDelimiter).Last();
 
-            // For "#index" the loop position is found by matching the resolved object's parent
-            // against the stack frames; with no match it falls through to property lookup.
+            // For "#index" the loop position is kept in the frame just below the lowest frame that
+            // holds the resolved object (a #with or child template over it lies above that one);
+            // with no such frame it falls through to property lookup.
             if (property == Index)
             {
-                // Throws KeyNotFoundException if the value has no recorded parent, for example the
-                // root.
-                value = m_AscensionMap[value];
-                foreach (var context in m_CurrentContext.Skip(1))
+                ContextWithCollectionIndex above = null;
+                foreach (var context in m_CurrentContext)
                 {
-                    if (context.Context == value)
+                    if (above != null && above.Context == value && context.Context != value)
                     {
                         return context.CollectionIndex;
                     }
+                    above = context;
                 }
             }
             if (property == Current)
@@ -157,9 +157,9 @@ namespace Zennotec.Projects.PBars.Data
 
                 var obj = rootProperty.GetValue(root);
 
-                // Only reference-type element collections match this cast; a list of ints or other
-                // value types is treated as a single object.
-                var enumerable = obj as System.Collections.Generic.IEnumerable<object>;
+                // The items of any collection, value types included, ascend to this object; a string
+                // stays a single value.
+                var enumerable = obj is string ? null : obj as System.Collections.IEnumerable;
                 if (enumerable != null)
                 {
                     foreach (object child in enumerable)

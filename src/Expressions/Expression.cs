@@ -38,9 +38,9 @@ namespace Zennotec.Projects.PBars.Expressions
 
         public IEnumerable<object> EvaluateList(Data.IDataContext dataContext)
         {
-            // Throws InvalidCastException if the value is not a sequence of reference types; only
-            // null becomes an empty list.
-            var enumerable = (IEnumerable<object>)Evaluate(dataContext);
+            // Throws InvalidCastException if the value is not a sequence; only null becomes an
+            // empty list.
+            var enumerable = ((System.Collections.IEnumerable)Evaluate(dataContext))?.Cast<object>();
             return enumerable ?? Enumerable.Empty<object>();
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Zennotec.Projects.PBars.Util;
@@ -6,8 +7,7 @@ using Zennotec.Projects.PBars.Util;
 namespace Zennotec.Projects.PBars.Pipes.Aggregates
 {
     /// <summary>
-    /// Counts the items of the input; anything that is not IEnumerable of object, null included,
-    /// counts as 0.
+    /// Counts the items of the input; anything that is not IEnumerable, null included, counts as 0.
     /// </summary>
     internal class CountPipe : Pipe
     {
@@ -17,9 +17,7 @@ namespace Zennotec.Projects.PBars.Pipes.Aggregates
         }
         public override object Evaluate(object input, PipeContext context)
         {
-            // Collections of value types such as List of int are not IEnumerable of object by
-            // covariance, so they count as 0.
-            return ((input as IEnumerable<object>) ?? Enumerable.Empty<object>()).Count();
+            return ((input as IEnumerable)?.Cast<object>() ?? Enumerable.Empty<object>()).Count();
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -12,9 +13,8 @@ namespace Zennotec.Projects.PBars.Pipes.Aggregates
 
         public override object Evaluate(object input, PipeContext context)
         {
-            // Throws if the input is null or not a sequence of reference types; the result is
-            // evaluated lazily.
-            var collection = (IEnumerable<object>)input;
+            // Throws if the input is null or not a sequence; the result is evaluated lazily.
+            var collection = ((IEnumerable)input).Cast<object>();
             return collection.Reverse();
         }
     }

@@ -29,9 +29,9 @@ namespace Zennotec.Projects.PBars.Pipes.Strings
         }
         public override object Evaluate(object input, PipeContext context)
         {
-            // Width is parsed with the invariant culture; a non-numeric value throws
-            // FormatException, and a negative one makes the string constructor throw.
-            int castWidth = int.Parse((string)GetParameterValue(context, "Width"), CultureInfo.InvariantCulture);
+            // Width, text or a number, is read with the invariant culture; non-numeric text throws
+            // FormatException, and a negative width makes the string constructor throw.
+            int castWidth = Convert.ToInt32(GetParameterValue(context, "Width"), CultureInfo.InvariantCulture);
             // Only the first character of PadCharacter is used; an empty value throws.
             char castPadCharacter = ((string)GetParameterValue(context, "PadCharacter")).First();
 
