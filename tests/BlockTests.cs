@@ -16,6 +16,7 @@ namespace Zennotec.Projects.PBars.Tests
             Empty = "",
             None = new object[0],
             Numbers = new int[0],
+            Some = new[] { 4 },
             Items = new[] { new { Name = "a" }, new { Name = "b" }, new { Name = "c" } },
             Zero = 0,
             Small = (short)2
@@ -25,11 +26,11 @@ namespace Zennotec.Projects.PBars.Tests
         public void IfElseFollowsTruthiness()
         {
             string template = "";
-            foreach (string name in new[] { "Address", "Missing", "Empty", "None", "Numbers", "Items", "Zero", "Small", "Missing | Not", "Small | Not" })
+            foreach (string name in new[] { "Address", "Missing", "Empty", "None", "Numbers", "Some", "Items", "Zero", "Small", "Missing | Not", "Small | Not" })
             {
                 template += "{{#if " + name + "}}1{{#else}}0{{/if}}";
             }
-            Assert.Equal("1000010110\r\n", Template.Render(template, Model));
+            Assert.Equal("10000110110\r\n", Template.Render(template, Model));
 
             Assert.Equal("due\r\nend\r\n", Template.Render("{{#if Paid}}\npaid\n  {{#else}}\ndue\n{{/if}}\nend", Model));
             Assert.Equal("paid\r\n", Template.Render("{{#if Title}}\npaid\n{{/if}}", Model));

@@ -78,6 +78,7 @@ namespace Zennotec.Projects.PBars.Tests
                 + "{{When | DateTimeConverter yyyy}}|{{Id | GuidConverter N | PadRight 8}}|"
                 + "{{Paid | BooleanConverter yes no}}|{{Due | BooleanConverter yes no}}",
                 Model, Invariant()));
+            Assert.Equal("1.5|1.500\r\n", Template.Render("{{Price | System.DecimalConverter 0.0}}|{{Price | System.DecimalConverter 0.000}}", Model, Invariant()));
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace Zennotec.Projects.PBars.Pipes
                 {
                     // A key equal to a built-in pipe name registers under the same name as that
                     // pipe.
-                    container.Register(typeof(IPipe), customPipe.Value, customPipe.Key + "Pipe");
+                    container.Register(typeof(IPipe), customPipe.Value, customPipe.Key + "Pipe").AsMultiInstance();
                 }
             }
         }

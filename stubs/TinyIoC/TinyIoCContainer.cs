@@ -27,7 +27,9 @@ namespace TinyIoC
     internal sealed class TinyIoCContainer
     {
         /// <summary>
-        /// One registration; unless AsSingleton is called, each resolve builds a new instance.
+        /// One registration. One made under an interface or abstract type is shared by every resolve
+        /// unless AsMultiInstance is called; one under a class builds a new instance each time unless
+        /// AsSingleton is called.
         /// </summary>
         public sealed class RegisterOptions
         {
@@ -86,7 +88,8 @@ namespace TinyIoC
         /// </summary>
         public RegisterOptions Register(Type registerType, Type registerImplementation, string name)
         {
-            return Add(registerType, name, new RegisterOptions(registerImplementation, null));
+            var registration = new RegisterOptions(registerImplementation, null);
+            return Add(registerType, name, registerType.IsAbstract ? registration.AsSingleton() : registration);
         }
 
         public T Resolve<T>() where T : class

@@ -49,7 +49,7 @@ namespace Zennotec.Projects.PBars.Pipes.Converters
                     string otherKey = string.Format(CultureInfo.InvariantCulture, "{0}ConverterPipe", attr.Source);
                     if (!registeredNames.Contains(otherKey))
                     {
-                        container.Register(typeof(IPipe), cultureType, otherKey);
+                        container.Register(typeof(IPipe), cultureType, otherKey).AsMultiInstance();
                         registeredNames.Add(otherKey);
                     }
 
