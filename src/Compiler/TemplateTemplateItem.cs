@@ -7,13 +7,13 @@ namespace Zennotec.Projects.PBars.Compiler
 {
 	internal class TemplateTemplateItem : TemplateItem
 	{
-		private readonly IParsedTemplateRegistry m_parsedTemplateRegistry;
+		private readonly IParsedTemplateRegistry m_ParsedTemplateRegistry;
 		private readonly IPBarsRendererInternal m_Renderer;
 
 		public TemplateTemplateItem(IParsedTemplateRegistry parsedTemplateRegistry, IPBarsRendererInternal renderer, IExpression expression)
 			: base(expression)
 		{
-			m_parsedTemplateRegistry = parsedTemplateRegistry;
+			m_ParsedTemplateRegistry = parsedTemplateRegistry;
 			m_Renderer = renderer;
 		}
 
@@ -27,7 +27,7 @@ namespace Zennotec.Projects.PBars.Compiler
 			TemplateNameWithDataContext templateName = (TemplateNameWithDataContext)m_Expression.Evaluate(context, null);
 
 			// Find template with name
-			ParsedTemplate template = m_parsedTemplateRegistry[templateName.TemplateName];
+			ParsedTemplate template = m_ParsedTemplateRegistry[templateName.TemplateName];
 
 			// Initialize renderer with it
 			m_Renderer.Initialize(template);

@@ -55,7 +55,7 @@ namespace Zennotec.Projects.PBars.Compiler
 
         public bool IsLineBreak { get { return !IsLiteral && m_Content.Equals("#br", StringComparison.Ordinal); } }
 
-        public bool isIndex { get { return !IsLiteral && m_Content.Equals("#index", StringComparison.Ordinal); } }
+        public bool IsIndex { get { return !IsLiteral && m_Content.Equals("#index", StringComparison.Ordinal); } }
 
         /// <summary>
         /// The trailing space in the prefix keeps "#iffy" from counting as an opening if.

@@ -45,11 +45,11 @@ namespace Zennotec.Projects.PBars.Pipes
                 return !string.IsNullOrEmpty(castInput);
             }
             // Empty collections are false
-            var castInput2 = (input as IEnumerable)?.Cast<object>();
-            if (castInput2 != null)
+            var collection = (input as IEnumerable)?.Cast<object>();
+            if (collection != null)
             {
                 // Count enumerates the whole sequence just to check it is non-empty.
-                return castInput2.Count() > 0;
+                return collection.Count() > 0;
             }
             object value;
             // Lookup is by exact type; any other value, such as an object or a date, is true.

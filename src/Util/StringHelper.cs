@@ -109,11 +109,11 @@ namespace Zennotec.Projects.PBars.Util
 			if (String.IsNullOrEmpty(expression) || expression.Length < 2)
 				return false;
 
-			int quoteIndex = openingChars.ToList().IndexOf(expression[0]);
-			if (quoteIndex == -1)
+			int delimiterIndex = openingChars.ToList().IndexOf(expression[0]);
+			if (delimiterIndex == -1)
 				return false;
 
-			if (expression.Last() != closingChars[quoteIndex])
+			if (expression.Last() != closingChars[delimiterIndex])
 				return false;
 
 			// Strips the first and last character, so "''" gives an empty string.

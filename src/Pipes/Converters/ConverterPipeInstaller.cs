@@ -39,22 +39,22 @@ namespace Zennotec.Projects.PBars.Pipes.Converters
             // ones.
             var allConverters = m_CustomConverterPipes.Concat(StandardConverters);
 
-            foreach (var cultureType in allConverters)
+            foreach (var converterType in allConverters)
             {
-                var allAttributes = cultureType.GetCustomAttributes(typeof(ConverterPipeAttribute), true).Cast<ConverterPipeAttribute>();
+                var allAttributes = converterType.GetCustomAttributes(typeof(ConverterPipeAttribute), true).Cast<ConverterPipeAttribute>();
                 foreach (var attr in allAttributes)
                 {
                     // Keyed by the source type's full name, giving for example
                     // "System.BooleanConverterPipe" for bool.
-                    string otherKey = string.Format(CultureInfo.InvariantCulture, "{0}ConverterPipe", attr.Source);
-                    if (!registeredNames.Contains(otherKey))
+                    string defaultName = string.Format(CultureInfo.InvariantCulture, "{0}ConverterPipe", attr.Source);
+                    if (!registeredNames.Contains(defaultName))
                     {
-                        container.Register(typeof(IPipe), cultureType, otherKey).AsMultiInstance();
-                        registeredNames.Add(otherKey);
+                        container.Register(typeof(IPipe), converterType, defaultName).AsMultiInstance();
+                        registeredNames.Add(defaultName);
                     }
 
                     // use the override value
-                    container.Register(typeof(IPipe), cultureType, attr.Name + "Pipe").AsMultiInstance();
+                    container.Register(typeof(IPipe), converterType, attr.Name + "Pipe").AsMultiInstance();
                 }
             }
         }
