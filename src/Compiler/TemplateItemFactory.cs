@@ -90,7 +90,7 @@ namespace Zennotec.Projects.PBars.Compiler
 		{
 			WithTemplateItem result = m_ObjectFactory.Resolve<WithTemplateItem>(new Dictionary<string, object>
 			{
-				{ "expression", m_ExpressionParser.ParseExpression(tokenContext.Token.Expression.Substring("#each " .Length)) },
+				{ "expression", m_ExpressionParser.ParseExpression(tokenContext.Token.Expression.Substring("#with ".Length)) },
 				{ "bodyItems", tokenContext.Children.Select(c => Create(c)).ToArray() }
 			});
 

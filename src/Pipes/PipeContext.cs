@@ -13,7 +13,7 @@ namespace Zennotec.Projects.PBars.Pipes
         }
         public IDataContext DataContext { get; private set; }
         /// <summary>
-        /// Set by RawPipe. It can be set but the shown code never resets it.
+        /// Set by RawPipe; nothing resets it within one evaluation.
         /// </summary>
         public bool SuppressAutoEncoding { get; set; }
     }

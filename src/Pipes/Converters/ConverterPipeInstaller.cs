@@ -53,7 +53,7 @@ namespace Zennotec.Projects.PBars.Pipes.Converters
                         registeredNames.Add(defaultName);
                     }
 
-                    // use the override value
+                    // Also registered under the attribute's own name, e.g. "DecimalConverterPipe".
                     container.Register(typeof(IPipe), converterType, attr.Name + "Pipe").AsMultiInstance();
                 }
             }
