@@ -36,10 +36,8 @@ namespace Zennotec.Projects.PBars.Compiler
 
 		private LiteralTemplateItem CreateLiteralTemplateItem(TokenContext tokenContext)
 		{
-			var result = m_ObjectFactory.Resolve<LiteralTemplateItem>(
+			return m_ObjectFactory.Resolve<LiteralTemplateItem>(
 				new Dictionary<string, object> { { "literal", tokenContext.Token.ToString() } });
-
-			return result;
 		}
 
 		private IfTemplateItem CreateIfTemplateItem(TokenContext tokenContext)
@@ -65,62 +63,50 @@ namespace Zennotec.Projects.PBars.Compiler
 				(isInIf ? ifItems : elseItems).Add(Create(c));
 			}
 
-			IfTemplateItem result = m_ObjectFactory.Resolve<IfTemplateItem>(new Dictionary<string, object>
+			return m_ObjectFactory.Resolve<IfTemplateItem>(new Dictionary<string, object>
 			{
 				{ "expression", m_ExpressionParser.ParseExpression(tokenContext.Token.Expression.Substring("#if " .Length)) },
 				{ "ifItems", ifItems.ToArray() },
 				{ "elseItems", elseItems.ToArray() }
 			});
-
-			return result;
 		}
 
 		private EachTemplateItem CreateEachTemplateItem(TokenContext tokenContext)
 		{
-			EachTemplateItem result = m_ObjectFactory.Resolve<EachTemplateItem>(new Dictionary<string, object>
+			return m_ObjectFactory.Resolve<EachTemplateItem>(new Dictionary<string, object>
 			{
 				{ "expression", m_ExpressionParser.ParseExpression(tokenContext.Token.Expression.Substring("#each " .Length)) },
 				{ "bodyItems", tokenContext.Children.Select(c => Create(c)).ToArray() }
 			});
-
-			return result;
 		}
 
 		private WithTemplateItem CreateWithTemplateItem(TokenContext tokenContext)
 		{
-			WithTemplateItem result = m_ObjectFactory.Resolve<WithTemplateItem>(new Dictionary<string, object>
+			return m_ObjectFactory.Resolve<WithTemplateItem>(new Dictionary<string, object>
 			{
 				{ "expression", m_ExpressionParser.ParseExpression(tokenContext.Token.Expression.Substring("#with ".Length)) },
 				{ "bodyItems", tokenContext.Children.Select(c => Create(c)).ToArray() }
 			});
-
-			return result;
 		}
 		private DataTemplateItem CreateDataTemplateItem(TokenContext tokenContext)
 		{
-			DataTemplateItem result = m_ObjectFactory.Resolve<DataTemplateItem>(
+			return m_ObjectFactory.Resolve<DataTemplateItem>(
 				new Dictionary<string, object> { { "expression", m_ExpressionParser.ParseExpression(tokenContext.Token.Expression) } });
-
-			return result;
 		}
 
 		private LineBreakTemplateItem CreateLineBreakTemplateItem()
 		{
-			LineBreakTemplateItem result = m_ObjectFactory.Resolve<LineBreakTemplateItem>();
-
-			return result;
+			return m_ObjectFactory.Resolve<LineBreakTemplateItem>();
 		}
 
 		private TemplateTemplateItem CreateTemplateItem(TokenContext tokenContext)
 		{
 			// Template expressions use their own parser entry, which yields a name and data
 			// context instead of a value.
-			TemplateTemplateItem result = m_ObjectFactory.Resolve<TemplateTemplateItem>(new Dictionary<string, object>
+			return m_ObjectFactory.Resolve<TemplateTemplateItem>(new Dictionary<string, object>
 			{
 				{ "expression", m_ExpressionParser.ParseTemplateExpression(tokenContext.Token.Expression.Substring("#template " .Length)) }
 			});
-
-			return result;
 		}
 	}
 }

@@ -47,10 +47,7 @@ namespace Zennotec.Projects.PBars.Compiler
 		public ParsedTemplate Parse(string template)
 		{
 			TokenContext tokenTree = GetTokenTree(template);
-			TemplateItem[] templateItems = GetTemplateItems(tokenTree);
-			var result = new ParsedTemplate(templateItems);
-
-			return result;
+			return new ParsedTemplate(GetTemplateItems(tokenTree));
 		}
 
 		private TokenContext GetTokenTree(string template)
@@ -285,8 +282,7 @@ namespace Zennotec.Projects.PBars.Compiler
 
 		private TemplateItem[] GetTemplateItems(TokenContext tokenTree)
 		{
-			TemplateItem[] templateItems = tokenTree.Children.Select(c => m_TemplateItemFactory.Create(c)).ToArray();
-			return templateItems;
+			return tokenTree.Children.Select(c => m_TemplateItemFactory.Create(c)).ToArray();
 		}
 	}
 }
